@@ -544,7 +544,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                 softwareTitle.LicenseOwned += (editedSoftwareLicense.LicenseCount - softwareLicenseToEdit.LicenseCount);
 
                 // Handling synchronization of software title values with respect to inferred license
-                if (softwareLicenseToEdit.LicenseCount == 0 && softwareLicenseToEdit.Origin.Id == Convert.ToInt32(SoftwareLicenseOriginEnum.InferredLicense)
+                if (softwareLicenseToEdit.LicenseCount == 0 && softwareLicenseToEdit.Origin.Id == System.Convert.ToInt32(SoftwareLicenseOriginEnum.InferredLicense)
                     && softwareLicenseToEdit.AssociatedAssets.Count > 0 && editedSoftwareLicense.LicenseCount > 0)
                 {
                     softwareTitle.AuthorizedWithLicense += 1;

@@ -62,7 +62,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                                 
                                 // Software Titles That Have a License of Origin None can not have AssetsWithoutLicenseCount
                                 if (license.LicenseCount > 0 ||
-                                        license.Origin.Id != Convert.ToInt32(SoftwareLicenseOriginEnum.None))
+                                        license.Origin.Id != System.Convert.ToInt32(SoftwareLicenseOriginEnum.None))
                                 {
                                     // An asset that still has the title installed goes back to
                                     // being unlicensed. Licenses with a count of zero and an
@@ -85,7 +85,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
 
                             // Software Titles That Have a License of Origin None can not have AssetsWithoutLicenseCount
                             if (license.LicenseCount > 0 ||
-                                        license.Origin.Id != Convert.ToInt32(SoftwareLicenseOriginEnum.None))
+                                        license.Origin.Id != System.Convert.ToInt32(SoftwareLicenseOriginEnum.None))
                             {
                                 // Authorized counts drop under the same count/origin rule that
                                 // guards AssetsWithoutLicenseCount. Together, the two checks keep
@@ -288,12 +288,12 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                 #region Setting All the Needed Values
                 // The license is stamped as modified before the loop, so it is stamped even if no
                 // id resolves.
-                license.LastModifiedBy = SoftwareLicensing.GetLoggedInTechnician(session);
+                license.LastModifiedBy = GetLoggedInTechnician(session);
                 license.LastModifiedDate = DateTime.Today;
 
                 foreach (int assetId in assetIds)
                 {
-                    AssetRelationship assetRelationship = SoftwareLicensing.GetAssetRelationship(session, assetId);
+                    AssetRelationship assetRelationship = GetAssetRelationship(session, assetId);
                     if (assetRelationship != null)
                     {
                         AssociatedAsset newAssociatedAsset = new AssociatedAsset();

@@ -3,6 +3,7 @@ using BrariVan.Core.Credential;
 using BrariVan.Core.DataAccess;
 using BrariVan.Core.ServiceManagement;
 using BrariVan.Utility.Common;
+using Logging = BrariVan.Utility.Common.Logging;
 
 namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
 {

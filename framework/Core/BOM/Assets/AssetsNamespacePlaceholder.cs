@@ -1,0 +1,7 @@
+namespace BrariVan.Core.BOM.Assets
+{
+    // Holds no business object: it only keeps this namespace in existence for the `using` in SoftwareLicensingImpl.4.cs.
+    internal static class AssetsNamespacePlaceholder
+    {
+    }
+}
