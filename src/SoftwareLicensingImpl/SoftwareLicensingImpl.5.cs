@@ -103,16 +103,17 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                     aRep = new AssetRepresentation()
                     {
                         AssetId = (int)row[0],
-                        AssetIdentifier = row[1] == null ? string.Empty : (string)row[1],
-                        AssetName = row[2] == null ? string.Empty : (string)row[2],
-                        AssetType = System.Convert.ToString(row[3]),
-                        UserName = row[4] == null ? string.Empty : (string)row[4],
-                        UserDepartment = row[5] == null ? string.Empty : (string)row[5],
-                        UserLocation = row[6] == null ? string.Empty : (string)row[6],
-                        AssetDepartment = row[7] == null ? string.Empty : (string)row[7],
-                        AssetLocation = row[8] == null ? string.Empty : (string)row[8],
-                        LastAuditDate = row[9] == null ? null : (DateTime?)row[9],
-                        AssetDepartmentNumber = row[10] == null ? string.Empty : (string)row[10],
+                        AssetIdentifier = row[AssetIdentifierIndex] == null ? string.Empty : (string)row[AssetIdentifierIndex],
+                        AssetName = row[AssetNameIndex] == null ? string.Empty : (string)row[AssetNameIndex],
+                        AssetType = System.Convert.ToString(row[AssetTypeIndex]),
+                        UserName = row[UserNameIndex] == null ? string.Empty : (string)row[UserNameIndex],
+                        UserDepartment = row[UserDepartmentIndex] == null ? string.Empty : (string)row[UserDepartmentIndex],
+                        UserLocation = row[UserLocationIndex] == null ? string.Empty : (string)row[UserLocationIndex],
+                        AssetDepartment = row[AssetDepartmentIndex] == null ? string.Empty : (string)row[AssetDepartmentIndex],
+                        AssetLocation = row[AssetLocationIndex] == null ? string.Empty : (string)row[AssetLocationIndex],
+                        LastAuditDate = row[LastAuditDateIndex] == null ? null : (DateTime?)row[LastAuditDateIndex],
+                        AssetDepartmentNumber = row[AssetDepartmentNumberIndex] == null ? string.Empty : (string)row[AssetDepartmentNumberIndex],
+                        HasSoftwareTitle = System.Convert.ToBoolean(row[HasSoftwareIndex]),
                     };
 
                     softwareTitle.AssociatedAssets.Add(aRep);
