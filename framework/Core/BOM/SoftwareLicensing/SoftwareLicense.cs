@@ -72,7 +72,7 @@ namespace BrariVan.Core.BOM.SoftwareLicensing
         /// <summary>The id shared by a license and its renewals and upgrades, if any.</summary>
         public int? FamilyId { get; set; }
 
-        /// <summary>True when a work order should be generated when the license expires.</summary>
+        /// <summary>True once the license's expiry has been handled (its work order raised).</summary>
         public bool WorkOrderForExpired { get; set; }
 
         /// <summary>The purchase order the license was bought under; null when none.</summary>
