@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using BrariVan.Core.BOM;
 using BrariVan.Core.DataAccess;
 
@@ -12,6 +13,9 @@ namespace BrariVan.Core.DAO
     /// </summary>
     public abstract class DAOBase
     {
+        /// <summary>The ids of the stored rows each child collection was read or last written with.</summary>
+        private static readonly ConditionalWeakTable<object, IdCollection> StoredIds = new ConditionalWeakTable<object, IdCollection>();
+
         /// <summary>Runs a query; each row is an object[] of its values.</summary>
         protected static IList Query(DBSession session, string sql, params object[] parameters)
         {
@@ -65,6 +69,28 @@ namespace BrariVan.Core.DAO
             List<object> values = new List<object>(leading);
             values.AddRange(ids.Cast<object>());
             return values.ToArray();
+        }
+
+        /// <summary>Records the ids of the stored rows a child collection holds once read or written.</summary>
+        protected static void SetStoredIds(object collection, IdCollection ids)
+        {
+            StoredIds.AddOrUpdate(collection, ids);
+        }
+
+        /// <summary>
+        /// The ids a child collection was read or last written with that it no longer holds: the
+        /// rows its owner's write deletes. Rows it never held, such as rows another copy of the
+        /// owner added since, are left alone.
+        /// </summary>
+        protected static IdCollection GetRemovedIds(object collection, IdCollection heldIds)
+        {
+            IdCollection removed = new IdCollection();
+            IdCollection stored;
+            if (StoredIds.TryGetValue(collection, out stored))
+            {
+                removed.AddRange(stored.Where(id => !heldIds.Contains(id)));
+            }
+            return removed;
         }
     }
 

@@ -32,10 +32,10 @@ namespace BrariVan.Core.BOM.SoftwareLicensing
         /// <summary>True once the title is retired.</summary>
         public bool IsRetired { get; set; }
 
-        /// <summary>True when the title was already locked by someone else when it was read with a lock.</summary>
+        /// <summary>True when the last lock got the lock for the session's principal; false when another holds it, and after an unlock.</summary>
         public bool WasLocked { get; internal set; }
 
-        /// <summary>Who holds the lock when WasLocked is true; empty otherwise.</summary>
+        /// <summary>Who holds the lock when that is another principal than the session's; empty otherwise.</summary>
         public string LockedBy { get; internal set; } = "";
 
         /// <summary>The date of the last change.</summary>

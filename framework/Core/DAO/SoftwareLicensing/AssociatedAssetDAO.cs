@@ -30,10 +30,9 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
             return QueryIds(session, "select distinct WS_NUM from SL_License_Asset where IsLicensed = 1 and LicenseId in (" + InList(0, licenseIds) + ") order by WS_NUM", Values(licenseIds));
         }
 
-        /// <summary>The assets associated with the license.</summary>
-        internal AssociatedAssetCollection FindByLicense(DBSession session, int licenseId)
+        /// <summary>Reads the assets associated with the license into the license's collection.</summary>
+        internal void LoadByLicense(DBSession session, int licenseId, AssociatedAssetCollection assets)
         {
-            AssociatedAssetCollection assets = new AssociatedAssetCollection();
             foreach (object[] row in Query(session, "select Id, WS_NUM, IsLicensed, CreatedDate, LastModifiedDate, LastModifiedBy from SL_License_Asset where LicenseId = @p0 order by Id", licenseId))
             {
                 assets.Add(new AssociatedAsset
@@ -46,24 +45,20 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
                     LastModifiedBy = ProductReceiveRuleDAO.Technician(row[5])
                 });
             }
-            return assets;
+            SetStoredIds(assets, IdsOf(assets));
         }
 
         /// <summary>
-        /// Stores the license's assets: new ones are inserted, the others updated, and rows of
-        /// the license no longer among them deleted. Entries with no asset are not stored.
+        /// Stores the license's assets: new ones are inserted, the others updated, and the stored
+        /// ones the license no longer holds deleted. Entries with no asset are not stored.
         /// </summary>
         internal void Write(DBSession session, int licenseId, AssociatedAssetCollection assets)
         {
-            IdCollection kept = new IdCollection();
-            foreach (AssociatedAsset asset in assets)
+            IdCollection removed = GetRemovedIds(assets, IdsOf(assets));
+            if (removed.Count > 0)
             {
-                if (asset.Id > 0 && asset.AssetRelationship != null)
-                {
-                    kept.Add(asset.Id);
-                }
+                Execute(session, "delete from SL_License_Asset where LicenseId = @p0 and Id in (" + InList(1, removed) + ")", Values(removed, licenseId));
             }
-            Execute(session, "delete from SL_License_Asset where LicenseId = @p0" + (kept.Count > 0 ? " and Id not in (" + InList(1, kept) + ")" : ""), Values(kept, licenseId));
             foreach (AssociatedAsset asset in assets)
             {
                 if (asset.AssetRelationship == null)
@@ -80,6 +75,21 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
                     asset.Id = Insert(session, "insert into SL_License_Asset (LicenseId, WS_NUM, IsLicensed, CreatedDate, LastModifiedDate, LastModifiedBy) values (@p0, @p1, @p2, @p3, @p4, @p5)", values);
                 }
             }
+            SetStoredIds(assets, IdsOf(assets));
+        }
+
+        /// <summary>The ids of the stored associations among them.</summary>
+        private static IdCollection IdsOf(AssociatedAssetCollection assets)
+        {
+            IdCollection ids = new IdCollection();
+            foreach (AssociatedAsset asset in assets)
+            {
+                if (asset.Id > 0 && asset.AssetRelationship != null)
+                {
+                    ids.Add(asset.Id);
+                }
+            }
+            return ids;
         }
     }
 }

@@ -113,32 +113,44 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
                     LastModifiedDate = row[20] == null ? DateTime.MinValue : (DateTime)row[20],
                     LastModifiedBy = ProductReceiveRuleDAO.Technician(row[21])
                 };
-                license.AssociatedAssets.AddRange(AssociatedAssetDAO.Instance().FindByLicense(session, license.Id));
+                AssociatedAssetDAO.Instance().LoadByLicense(session, license.Id, license.AssociatedAssets);
                 title.Licenses.Add(license);
             }
+            SetStoredIds(title.Licenses, IdsOf(title));
         }
 
         /// <summary>
         /// Stores the title's licenses and their assets: new ones are inserted, the others
-        /// updated, and licenses of the title no longer among them deleted with their assets.
+        /// updated, and the stored ones the title no longer holds deleted with their assets.
         /// </summary>
         internal void WriteLicenses(DBSession session, SoftwareTitle title)
         {
-            IdCollection kept = new IdCollection();
-            foreach (SoftwareLicense license in title.Licenses)
+            IdCollection removed = GetRemovedIds(title.Licenses, IdsOf(title));
+            if (removed.Count > 0)
             {
-                if (license.Id > 0)
-                {
-                    kept.Add(license.Id);
-                }
+                string licenses = "select LicenseId from SL_License where TitleId = @p0 and LicenseId in (" + InList(1, removed) + ")";
+                Execute(session, "delete from SL_License_Asset where LicenseId in (" + licenses + ")", Values(removed, title.Id));
+                Execute(session, "delete from SL_License where LicenseId in (" + licenses + ")", Values(removed, title.Id));
             }
-            string removed = "select LicenseId from SL_License where TitleId = @p0" + (kept.Count > 0 ? " and LicenseId not in (" + InList(1, kept) + ")" : "");
-            Execute(session, "delete from SL_License_Asset where LicenseId in (" + removed + ")", Values(kept, title.Id));
-            Execute(session, "delete from SL_License where LicenseId in (" + removed + ")", Values(kept, title.Id));
             foreach (SoftwareLicense license in title.Licenses)
             {
                 Write(session, license);
             }
+            SetStoredIds(title.Licenses, IdsOf(title));
+        }
+
+        /// <summary>The ids of the title's stored licenses.</summary>
+        private static IdCollection IdsOf(SoftwareTitle title)
+        {
+            IdCollection ids = new IdCollection();
+            foreach (SoftwareLicense license in title.Licenses)
+            {
+                if (license.Id > 0)
+                {
+                    ids.Add(license.Id);
+                }
+            }
+            return ids;
         }
 
         /// <summary>Deletes the title's licenses and their assets.</summary>

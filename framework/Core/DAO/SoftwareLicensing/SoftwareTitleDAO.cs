@@ -60,9 +60,9 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
                     LockedBy = OtherHolder(session, (string)row[11])
                 };
                 SoftwareLicenseDAO.Instance().LoadLicenses(session, title);
-                title.ProductReceiveRules.AddRange(ProductReceiveRuleDAO.Instance().FindByTitle(session, title.Id));
-                title.InstallationVerification.AssociatedFiles.AddRange(AssociatedFileDAO.Instance().FindByTitle(session, title.Id));
-                title.InstallationVerification.AssociatedPrograms.AddRange(AssociatedProgramDAO.Instance().FindByTitle(session, title.Id));
+                ProductReceiveRuleDAO.Instance().LoadByTitle(session, title.Id, title.ProductReceiveRules);
+                AssociatedFileDAO.Instance().LoadByTitle(session, title.Id, title.InstallationVerification.AssociatedFiles);
+                AssociatedProgramDAO.Instance().LoadByTitle(session, title.Id, title.InstallationVerification.AssociatedPrograms);
                 return title;
             }
             return null;

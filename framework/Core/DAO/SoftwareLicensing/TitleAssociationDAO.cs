@@ -37,27 +37,24 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
             return Find(session, _itemColumn + " in (" + InList(0, itemIds) + ")", Values(itemIds));
         }
 
-        /// <summary>The associations of the title.</summary>
-        internal TCollection FindByTitle(DBSession session, int titleId)
+        /// <summary>Reads the associations of the title into the title's collection.</summary>
+        internal void LoadByTitle(DBSession session, int titleId, TCollection associations)
         {
-            return Find(session, "TitleId = @p0", titleId);
+            associations.AddRange(Find(session, "TitleId = @p0", titleId));
+            SetStoredIds(associations, IdsOf(associations));
         }
 
         /// <summary>
-        /// Stores the title's associations: new ones are inserted, the others updated, and rows
-        /// of the title no longer among them deleted.
+        /// Stores the title's associations: new ones are inserted, the others updated, and the
+        /// stored ones the collection no longer holds deleted.
         /// </summary>
         internal void Write(DBSession session, int titleId, TCollection associations)
         {
-            IdCollection kept = new IdCollection();
-            foreach (T association in associations)
+            IdCollection removed = GetRemovedIds(associations, IdsOf(associations));
+            if (removed.Count > 0)
             {
-                if (association.Id > 0)
-                {
-                    kept.Add(association.Id);
-                }
+                Execute(session, "delete from " + _table + " where TitleId = @p0 and Id in (" + InList(1, removed) + ")", Values(removed, titleId));
             }
-            Execute(session, "delete from " + _table + " where TitleId = @p0" + (kept.Count > 0 ? " and Id not in (" + InList(1, kept) + ")" : ""), Values(kept, titleId));
             foreach (T association in associations)
             {
                 object[] values = { titleId, GetItemId(association), association.CreatedDate, association.LastModifiedDate, Name(association.LastModifiedBy), association.Id };
@@ -71,6 +68,21 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
                 }
                 association.SoftwareTitleId = titleId;
             }
+            SetStoredIds(associations, IdsOf(associations));
+        }
+
+        /// <summary>The ids of the stored associations among them.</summary>
+        private static IdCollection IdsOf(TCollection associations)
+        {
+            IdCollection ids = new IdCollection();
+            foreach (T association in associations)
+            {
+                if (association.Id > 0)
+                {
+                    ids.Add(association.Id);
+                }
+            }
+            return ids;
         }
 
         /// <summary>The technician's name, or null.</summary>
