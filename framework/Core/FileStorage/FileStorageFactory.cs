@@ -1,4 +1,3 @@
-using System;
 using BrariVan.Core.Credential;
 
 namespace BrariVan.Core.FileStorage
@@ -6,6 +5,13 @@ namespace BrariVan.Core.FileStorage
     /// <summary>Hands out the file storage.</summary>
     public static class FileStorageFactory
     {
-        public static FileStorage GetInstance(SecurityCredentials credentials) { throw new NotImplementedException("Open issue 'License attachments: file storage'"); }
+        /// <summary>
+        /// A new file storage; dispose it after use. The credentials are not checked here (a
+        /// component passes null for its own repositories).
+        /// </summary>
+        public static FileStorage GetInstance(SecurityCredentials credentials)
+        {
+            return new FileStorage();
+        }
     }
 }

@@ -1,5 +1,5 @@
-using System;
 using System.Collections.Generic;
+using System.Globalization;
 using BrariVan.Core.BOM;
 
 namespace BrariVan.Core.FileStorage
@@ -7,6 +7,18 @@ namespace BrariVan.Core.FileStorage
     /// <summary>Storage paths of objects' attachments.</summary>
     public static class FileStoragePath
     {
-        public static ICollection<string> GetFileStoragePaths(IdCollection ids) { throw new NotImplementedException("Open issue 'License attachments: file storage'"); }
+        /// <summary>
+        /// The storage path of each object's attachments: one folder per object id, relative to
+        /// the repository's folder.
+        /// </summary>
+        public static ICollection<string> GetFileStoragePaths(IdCollection ids)
+        {
+            List<string> paths = new List<string>();
+            foreach (int id in ids)
+            {
+                paths.Add(id.ToString(CultureInfo.InvariantCulture));
+            }
+            return paths;
+        }
     }
 }
