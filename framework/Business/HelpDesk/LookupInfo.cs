@@ -1,10 +1,18 @@
-using System;
-
 namespace BrariVan.Business.HelpDesk
 {
     /// <summary>A lookup value chosen in a work-order template.</summary>
     public class LookupInfo
     {
-        public string Value { get { throw new NotImplementedException("Open issue 'Work orders for license events: help desk, SLaM templates, localization'"); } }
+        #region Constructor
+        internal LookupInfo(string value)
+        {
+            Value = value;
+        }
+        #endregion
+
+        #region Public Properties
+        /// <summary>The chosen value; null when none is chosen.</summary>
+        public string Value { get; private set; }
+        #endregion
     }
 }

@@ -1,10 +1,18 @@
-using System;
-
 namespace BrariVan.Core.Localization
 {
     /// <summary>A metadata entry.</summary>
     public class MetadataEntry
     {
-        public string DefaultValue { get { throw new NotImplementedException("Open issue 'Work orders for license events: help desk, SLaM templates, localization'"); } }
+        #region Constructor
+        internal MetadataEntry(string defaultValue)
+        {
+            DefaultValue = defaultValue;
+        }
+        #endregion
+
+        #region Public Properties
+        /// <summary>The default value.</summary>
+        public string DefaultValue { get; private set; }
+        #endregion
     }
 }
