@@ -3,15 +3,17 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 
 namespace BrariVan.Core.DataAccess
 {
     /// <summary>
     /// Opens a SQLite database the way the product's SQL Server SQL needs: DateAdd(part, n, date)
-    /// and GetUTCDate() are registered as functions, and double-quoted strings are read as string
-    /// literals when they name no column (so DateAdd("Day", ...) parses). A file that does not
-    /// exist is created from the schema.
+    /// and GetUTCDate() are registered as functions, LIKE ignores case for all letters (as SQL
+    /// Server's case-insensitive collation does, where SQLite's own LIKE folds ASCII only), and
+    /// double-quoted strings are read as string literals when they name no column (so
+    /// DateAdd("Day", ...) parses). A file that does not exist is created from the schema.
     /// </summary>
     internal static class SqlServerDialect
     {
@@ -33,6 +35,7 @@ namespace BrariVan.Core.DataAccess
             connection.CreateFunction("GetUTCDate", () => DateTime.UtcNow.ToString(DateFormat, CultureInfo.InvariantCulture));
             connection.CreateFunction("DateAdd", (string part, long number, string date) => date == null ? null :
                 DateAdd(part, number, DateTime.Parse(date, CultureInfo.InvariantCulture)).ToString(DateFormat, CultureInfo.InvariantCulture));
+            connection.CreateFunction("like", (string pattern, string value) => pattern == null || value == null ? (bool?)null : Like(value, pattern));
             if (create)
             {
                 CreateSchema(connection);
@@ -52,6 +55,13 @@ namespace BrariVan.Core.DataAccess
                 case "second": case "ss": case "s": return date.AddSeconds(number);
                 default: throw new ArgumentException("DateAdd does not know the date part " + part);
             }
+        }
+
+        /// <summary>SQL's "value LIKE pattern" (% any text, _ one character), ignoring case.</summary>
+        private static bool Like(string value, string pattern)
+        {
+            string expression = "^" + Regex.Escape(pattern).Replace("%", ".*").Replace("_", ".") + "$";
+            return Regex.IsMatch(value, expression, RegexOptions.IgnoreCase | RegexOptions.CultureInvariant | RegexOptions.Singleline);
         }
 
         private static void CreateSchema(SqliteConnection connection)
