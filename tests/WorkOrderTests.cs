@@ -215,7 +215,7 @@ namespace BrariVan.Tests
             }
         }
 
-        [Fact(Skip = "DeleteSoftwareLicenses needs the file storage of issue 7 (license attachments)")]
+        [Fact]
         public void DeleteSoftwareLicensesRaisesItsIncident()
         {
             using (TestDatabase db = new TestDatabase())
