@@ -10,9 +10,7 @@ namespace BrariVan.Tests
     /// <summary>Jobs that raise work-order events through the help desk (templates off: no work order).</summary>
     public class LicenseEventTests
     {
-        private const string HelpDesk = "Needs the help desk's GetSLaMConfiguration (issue 6)";
-
-        [Fact(Skip = HelpDesk)]
+        [Fact]
         public void LicensesAreRevokedAndRetiredAndARetiredTitleRetiresTheRest()
         {
             using (TestDatabase db = new TestDatabase())
@@ -69,7 +67,7 @@ namespace BrariVan.Tests
             }
         }
 
-        [Fact(Skip = HelpDesk + " and the license attachments' file storage (issue 7)")]
+        [Fact]
         public void DeletedLicensesLeaveTheTitleWithTheirAssets()
         {
             using (TestDatabase db = new TestDatabase())
