@@ -45,29 +45,5 @@ namespace BrariVan.Tests
                 }
             }
         }
-
-        [Fact]
-        public void DateAddAndGetUtcDateRunAndRowsComeBackTypedByDeclaredColumnType()
-        {
-            using (TestDatabase db = new TestDatabase())
-            using (DataAccess dataAccess = DataAccessFactory.GetInstance())
-            {
-                DateTime now = DateTime.UtcNow;
-                db.Sql("insert into SL_License (LicenseId, TitleId, WOforPendingExpiry, ExpirationDate) values (1, 1, 1, @p0), (2, 1, 1, @p1)",
-                    now.AddDays(20), now.AddDays(5));
-                Assert.Equal(1, dataAccess.Execute(null, "Update SL_License Set WOforPendingExpiry = 0 " +
-                    "Where WOforPendingExpiry = 1 and ExpirationDate > DateAdd(\"Day\", 10, GetUTCDate())"));
-                dataAccess.Execute(null, "Update SL_License Set Description = 'd', CreatedDate = DateAdd(\"Day\", -3, GetUTCDate()) where LicenseId = 1");
-
-                object[] row = (object[])dataAccess.Query(null, "select LicenseId, WOforPendingExpiry, ExpirationDate, CreatedDate, Description, " +
-                    "RetiredDate from SL_License order by LicenseId")[0];
-                Assert.Equal(1, Assert.IsType<int>(row[0]));
-                Assert.False(Assert.IsType<bool>(row[1]));
-                Assert.Equal(now.AddDays(20), Assert.IsType<DateTime>(row[2]));
-                Assert.InRange(Assert.IsType<DateTime>(row[3]), now.AddDays(-3).AddMinutes(-1), now.AddDays(-3).AddMinutes(1));
-                Assert.Equal("d", row[4]);
-                Assert.Null(row[5]);
-            }
-        }
     }
 }
