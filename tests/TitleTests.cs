@@ -193,6 +193,28 @@ namespace BrariVan.Tests
         }
 
         [Fact]
+        public void PersistRefusesATitleWhoseFileAnotherTitleTookSinceItWasLoaded()
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                Inventory.Insert(db);
+                SecurityCredentials credentials = db.Technician("tech", true);
+                using (SoftwareLicensing component = SoftwareLicensingFactory.GetInstance(credentials))
+                using (DBSession session = DBSession.OpenNew(credentials).Connect())
+                using (DBSession other = DBSession.OpenNew(credentials).Connect())
+                {
+                    SoftwareTitle title = component.GetSoftwareTitle(session, component.CreateSoftwareTitle(session, new SoftwareTitle { Name = "A" }).Id, true);
+                    component.AddFilesToSoftwareTitle(session, title, Inventory.Ids(1));
+
+                    component.AddFilesToSoftwareTitle(other, component.CreateSoftwareTitle(other, new SoftwareTitle { Name = "B" }).Id, Inventory.Ids(1));
+                    other.SaveChanges();
+
+                    Inventory.Fails(SoftwareLicensingErrorCode.FilesAlreadyAssociatedWithSoftwareTitle, () => component.PersistSoftwareTitle(session, title));
+                }
+            }
+        }
+
+        [Fact]
         public void MasterItemsAreAddedOnceRemovedAndLeadToTheirTitles()
         {
             using (TestDatabase db = new TestDatabase())

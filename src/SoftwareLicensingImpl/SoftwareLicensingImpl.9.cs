@@ -139,7 +139,9 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
 
         /// <summary>
         /// Attaches the title, with its licenses, rules, files and programs, to the session; the
-        /// session's SaveChanges stores it.
+        /// session's SaveChanges stores it. A master item, file or program belongs to one title
+        /// only: when another title has taken one of this title's since it was loaded, the title
+        /// is refused.
         /// </summary>
         public override void PersistSoftwareTitle(DBSession session, SoftwareTitle lockedSoftwareTitle)
         {
@@ -148,6 +150,24 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
 
             try
             {
+                ProductReceiveRuleCollection alreadyAssociatedProducts = ProductReceiveRuleDAO.Instance().FindProductsFromIdsThatAreAlreadyAssociated(session, GetListOfProductIdsAssociatedWithThisTitle(lockedSoftwareTitle));
+                if (IsTitleAssociatedWithProductDifferentThanThisTitle(lockedSoftwareTitle, alreadyAssociatedProducts))
+                {
+                    throw new SoftwareLicensingException(SoftwareLicensingErrorCode.MasterItemsAlreadyAssociatedWithSoftwareTitle, GetCommaDelimetedListOfProductIds(alreadyAssociatedProducts));
+                }
+
+                AssociatedFileCollection alreadyAssociatedFiles = AssociatedFileDAO.Instance().FindFilesFromIdsThatAreAlreadyAssociated(session, GetListOfFileIdsAssociatedWithThisTitle(lockedSoftwareTitle));
+                if (IsTitleAssociatedWithFileDifferentThanThisTitle(lockedSoftwareTitle, alreadyAssociatedFiles))
+                {
+                    throw new SoftwareLicensingException(SoftwareLicensingErrorCode.FilesAlreadyAssociatedWithSoftwareTitle, GetCommaDelimetedListOfFileIds(alreadyAssociatedFiles));
+                }
+
+                AssociatedProgramCollection alreadyAssociatedPrograms = AssociatedProgramDAO.Instance().FindProgramsFromIdsThatAreAlreadyAssociated(session, GetListOfProgramIdsAssociatedWithThisTitle(lockedSoftwareTitle));
+                if (IsTitleAssociatedWithProgramDifferentThanThisTitle(lockedSoftwareTitle, alreadyAssociatedPrograms))
+                {
+                    throw new SoftwareLicensingException(SoftwareLicensingErrorCode.ProgramsAlreadyAssociatedWithSoftwareTitle, GetCommaDelimetedListOfProgramIds(alreadyAssociatedPrograms));
+                }
+
                 SoftwareTitleDAO.Instance().Persist(session, lockedSoftwareTitle);
             }
             catch (BaseException)
