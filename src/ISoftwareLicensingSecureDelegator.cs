@@ -41,7 +41,7 @@ namespace BrariVan.Business.SoftwareLicensing
         /// <summary>Batch lock software titles.</summary>
         void BatchLockSoftwareTitles(SecurityCredentials credentials, DBSession session, IdCollection softwareTitleIds, out IdCollection failedToLockIds);
 
-        /// <summary>Batch un lock software titles.</summary>
+        /// <summary>Batch unlock software titles.</summary>
         void BatchUnLockSoftwareTitles(SecurityCredentials credentials, DBSession session, IdCollection softwareTitleIds, out IdCollection failedToUnlockIds);
 
         /// <summary>Persist software title.</summary>

@@ -74,7 +74,7 @@ namespace BrariVan.Business.SoftwareLicensing
         /// <summary>Batch lock software titles.</summary>
         public abstract void BatchLockSoftwareTitles(DBSession session, IdCollection softwareTitleIds, out IdCollection failedToLockIds);
 
-        /// <summary>Batch un lock software titles.</summary>
+        /// <summary>Batch unlock software titles.</summary>
         public abstract void BatchUnLockSoftwareTitles(DBSession session, IdCollection softwareTitleIds, out IdCollection failedToUnlockIds);
 
         /// <summary>Persist software title.</summary>

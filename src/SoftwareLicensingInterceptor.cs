@@ -66,7 +66,7 @@ namespace BrariVan.Business.SoftwareLicensing
             _secureDelegator.BatchLockSoftwareTitles(_credentials, session, softwareTitleIds, out failedToLockIds);
         }
 
-        /// <summary>Batch un lock software titles through the secure delegator.</summary>
+        /// <summary>Batch unlock software titles through the secure delegator.</summary>
         public virtual void BatchUnLockSoftwareTitles(DBSession session, IdCollection softwareTitleIds, out IdCollection failedToUnlockIds)
         {
             _secureDelegator.BatchUnLockSoftwareTitles(_credentials, session, softwareTitleIds, out failedToUnlockIds);

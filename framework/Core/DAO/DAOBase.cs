@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using BrariVan.Core.BOM;
+using BrariVan.Core.BOM.Administration;
 using BrariVan.Core.DataAccess;
 
 namespace BrariVan.Core.DAO
@@ -69,6 +70,18 @@ namespace BrariVan.Core.DAO
             List<object> values = new List<object>(leading);
             values.AddRange(ids.Cast<object>());
             return values.ToArray();
+        }
+
+        /// <summary>The technician's name, or null.</summary>
+        protected static string Name(TechnicianInfo technician)
+        {
+            return technician == null ? null : technician.Name;
+        }
+
+        /// <summary>A technician from a stored name, or null.</summary>
+        protected static TechnicianInfo Technician(object name)
+        {
+            return name == null ? null : new TechnicianInfo((string)name);
         }
 
         /// <summary>Records the ids of the stored rows a child collection holds once read or written.</summary>

@@ -42,7 +42,7 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
                     IsLicensed = (bool)row[2],
                     CreatedDate = row[3] == null ? DateTime.MinValue : (DateTime)row[3],
                     LastModifiedDate = row[4] == null ? DateTime.MinValue : (DateTime)row[4],
-                    LastModifiedBy = ProductReceiveRuleDAO.Technician(row[5])
+                    LastModifiedBy = Technician(row[5])
                 });
             }
             SetStoredIds(assets, IdsOf(assets));
@@ -65,7 +65,7 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
                 {
                     continue;
                 }
-                object[] values = { licenseId, asset.AssetRelationship.Id, asset.IsLicensed, asset.CreatedDate, asset.LastModifiedDate, ProductReceiveRuleDAO.Name(asset.LastModifiedBy), asset.Id };
+                object[] values = { licenseId, asset.AssetRelationship.Id, asset.IsLicensed, asset.CreatedDate, asset.LastModifiedDate, Name(asset.LastModifiedBy), asset.Id };
                 if (asset.Id > 0)
                 {
                     Execute(session, "update SL_License_Asset set LicenseId = @p0, WS_NUM = @p1, IsLicensed = @p2, CreatedDate = @p3, LastModifiedDate = @p4, LastModifiedBy = @p5 where Id = @p6", values);

@@ -111,7 +111,7 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
                     Vendor = row[18] == null ? null : ReadVendor(session, (int)row[18]),
                     CreatedDate = row[19] == null ? DateTime.MinValue : (DateTime)row[19],
                     LastModifiedDate = row[20] == null ? DateTime.MinValue : (DateTime)row[20],
-                    LastModifiedBy = ProductReceiveRuleDAO.Technician(row[21])
+                    LastModifiedBy = Technician(row[21])
                 };
                 AssociatedAssetDAO.Instance().LoadByLicense(session, license.Id, license.AssociatedAssets);
                 title.Licenses.Add(license);
@@ -171,7 +171,7 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
                 license.IsExpired, license.ExpirationDate, license.WorkOrderForExpired, license.PreviousLicenseId, license.FamilyId,
                 purchase == null ? null : purchase.PurchaseOrderNumber, purchase == null ? null : purchase.PurchaseOrderDate,
                 license.Vendor == null ? (object)null : license.Vendor.Id, license.CreatedDate, license.LastModifiedDate,
-                ProductReceiveRuleDAO.Name(license.LastModifiedBy)
+                Name(license.LastModifiedBy)
             };
             if (license.Id > 0)
             {

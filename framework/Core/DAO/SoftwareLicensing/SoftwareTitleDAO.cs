@@ -56,7 +56,7 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
                     AuthorizedWithLicense = (int)row[7],
                     AuthorizedCount = (int)row[8],
                     LastModifiedDate = row[9] == null ? DateTime.MinValue : (DateTime)row[9],
-                    LastModifiedBy = ProductReceiveRuleDAO.Technician(row[10]),
+                    LastModifiedBy = Technician(row[10]),
                     LockedBy = OtherHolder(session, (string)row[11])
                 };
                 SoftwareLicenseDAO.Instance().LoadLicenses(session, title);
@@ -173,7 +173,7 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
             {
                 title.Name, title.Publisher == null ? (object)null : title.Publisher.Id, title.IsRetired, title.LicenseOwned, title.LicenseUsed,
                 title.AssetsWithoutLicenseCount, title.AuthorizedWithLicense, title.AuthorizedCount, title.LastModifiedDate,
-                ProductReceiveRuleDAO.Name(title.LastModifiedBy)
+                Name(title.LastModifiedBy)
             };
         }
 

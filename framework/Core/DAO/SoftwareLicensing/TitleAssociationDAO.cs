@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BrariVan.Core.BOM;
-using BrariVan.Core.BOM.Administration;
 using BrariVan.Core.BOM.SoftwareLicensing;
 using BrariVan.Core.DataAccess;
 
@@ -83,18 +82,6 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
                 }
             }
             return ids;
-        }
-
-        /// <summary>The technician's name, or null.</summary>
-        internal static string Name(TechnicianInfo technician)
-        {
-            return technician == null ? null : technician.Name;
-        }
-
-        /// <summary>A technician from a stored name, or null.</summary>
-        internal static TechnicianInfo Technician(object name)
-        {
-            return name == null ? null : new TechnicianInfo((string)name);
         }
 
         private TCollection Find(DBSession session, string condition, params object[] parameters)
