@@ -35,7 +35,7 @@ namespace BrariVan.Tests
 
                     session.Detach(first);
                     session.Detach(second);
-                    Publisher third = component.CreatePublisher(session, new Publisher { Name = "Third" });
+                    Publisher third = component.CreatePublisher(child, new Publisher { Name = "Third" });
                     third.Name = "Third changed";
                     component.PersistPublisher(child, third);
                     session.SaveChanges();

@@ -41,6 +41,8 @@ namespace BrariVan.Tests
                         component.DeletePublisher(other, stored);
                         Assert.Null(component.GetPublisher(other, created.Id));
                         Assert.Equal(new[] { second.Id }, component.GetAllPublishers(other).Select(p => p.Id));
+                        component.DeletePublisher(other, component.GetPublisher(other, second.Id));
+                        Assert.Equal("Northwind", component.CreatePublisher(other, new Publisher { Name = "Northwind" }).Name);
                     }
                 }
             }
@@ -74,6 +76,35 @@ namespace BrariVan.Tests
                         Assert.False(stored.IsActive);
                         component.DeleteSoftwareLicenseType(other, stored);
                         Assert.Null(component.GetSoftwareLicenseTypes(other, created.Id));
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void RetiredStatusesAndOriginsAreStoredBySaveChangesWithoutUndoingOtherSessions()
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                SecurityCredentials credentials = db.Technician("tech", true);
+                using (SoftwareLicensing component = SoftwareLicensingFactory.GetInstance(credentials))
+                using (DBSession session = DBSession.OpenNew(credentials).Connect())
+                using (DBSession other = DBSession.OpenNew(credentials).Connect())
+                {
+                    SoftwareLicenseStatus onHold = component.CreateSoftwareLicenseStatus(session, new SoftwareLicenseStatus { Name = "On hold" });
+                    SoftwareLicenseOrigin manual = component.GetAllSoftwareLicenseOrigins(session).Single(o => o.Name == "Manual");
+                    component.GetAllSoftwareLicenseStatus(other);
+                    component.GetAllSoftwareLicenseOrigins(other);
+                    component.Delete(session, onHold);
+                    component.Delete(session, manual);
+                    Assert.False(component.GetAllSoftwareLicenseStatus(session).Single(s => s.Id == onHold.Id).IsActive);
+                    component.GetAllSoftwareLicenseOrigins(session);
+                    session.SaveChanges();
+                    other.SaveChanges();
+                    using (DBSession next = DBSession.OpenNew(credentials).Connect())
+                    {
+                        Assert.False(component.GetSoftwareLicenseStatus(next, onHold.Id).IsActive);
+                        Assert.False(component.GetSoftwareLicenseOrigins(next, manual.Id).IsActive);
                     }
                 }
             }

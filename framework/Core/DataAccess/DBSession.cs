@@ -7,7 +7,7 @@ namespace BrariVan.Core.DataAccess
 {
     /// <summary>
     /// A caller's session with the database and its unit of work. DAOs attach the objects they
-    /// persist; <see cref="SaveChanges"/> writes every attached object through its DAO in one
+    /// persist and the reference data they read or create; <see cref="SaveChanges"/> writes every attached object through its DAO in one
     /// transaction. Creating, reading, deleting and locking are immediate.
     /// </summary>
     public class DBSession : IDisposable
@@ -74,6 +74,12 @@ namespace BrariVan.Core.DataAccess
             {
                 _attached.Add(o);
             }
+        }
+
+        /// <summary>The objects in the unit of work.</summary>
+        internal IEnumerable<object> Attached
+        {
+            get { return _attached; }
         }
 
         /// <summary>Takes an object out of the unit of work.</summary>

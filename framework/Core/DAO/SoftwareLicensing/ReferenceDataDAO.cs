@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
 using BrariVan.Core.BOM.SoftwareLicensing;
 using BrariVan.Core.DataAccess;
 
@@ -6,7 +9,9 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
 {
     /// <summary>
     /// Reads and writes a reference list of the licensing data (publishers, license statuses,
-    /// types, source types and origins): rows of an id, a Name and IsActive.
+    /// types, source types and origins): rows of an id, a Name and IsActive. An object read or
+    /// created belongs to the session's unit of work, one instance per row, and SaveChanges stores
+    /// it when it changed.
     /// </summary>
     public abstract class ReferenceDataDAO<T, TInfo, TCollection, TInfoCollection> : DAOBase<T>
         where T : ReferenceData, new()
@@ -16,6 +21,9 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
     {
         private readonly string _table;
         private readonly string _idColumn;
+
+        /// <summary>The name and state each object was read or last written with.</summary>
+        private readonly ConditionalWeakTable<T, Tuple<string, bool>> _stored = new ConditionalWeakTable<T, Tuple<string, bool>>();
 
         /// <summary>Creates the DAO of the table with the given id column.</summary>
         protected ReferenceDataDAO(string table, string idColumn)
@@ -51,10 +59,11 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
             return Retrieve(session, info.Id);
         }
 
-        /// <summary>Removes the object's row.</summary>
+        /// <summary>Removes the object's row and takes the session's instance out of its unit of work.</summary>
         public void Delete(DBSession session, T o)
         {
             Execute(session, "delete from " + _table + " where " + _idColumn + " = @p0", o.Id);
+            session.Detach(InSession(session, o.Id));
         }
 
         /// <summary>Every object, by name.</summary>
@@ -80,10 +89,16 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
             return Find(session, "where Name like @p0 order by Name", "%" + name + "%");
         }
 
-        /// <summary>Updates the object's row.</summary>
+        /// <summary>Updates the object's row unless it is as it was read or last written.</summary>
         protected override void Write(DBSession session, T o)
         {
+            Tuple<string, bool> stored;
+            if (_stored.TryGetValue(o, out stored) && stored.Item1 == o.Name && stored.Item2 == o.IsActive)
+            {
+                return;
+            }
             Execute(session, "update " + _table + " set Name = @p0, IsActive = @p1 where " + _idColumn + " = @p2", o.Name, o.IsActive, o.Id);
+            _stored.AddOrUpdate(o, Tuple.Create(o.Name, o.IsActive));
         }
 
         private TCollection Find(DBSession session, string clause, params object[] parameters)
@@ -91,9 +106,21 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
             TCollection found = new TCollection();
             foreach (object[] row in Query(session, "select " + _idColumn + ", Name, IsActive from " + _table + " " + clause, parameters))
             {
-                found.Add(new T { Id = (int)row[0], Name = (string)row[1], IsActive = (bool)row[2] });
+                T o = InSession(session, (int)row[0]);
+                if (o == null)
+                {
+                    o = new T { Id = (int)row[0], Name = (string)row[1], IsActive = (bool)row[2] };
+                    _stored.AddOrUpdate(o, Tuple.Create(o.Name, o.IsActive));
+                    Persist(session, o);
+                }
+                found.Add(o);
             }
             return found;
+        }
+
+        private static T InSession(DBSession session, int id)
+        {
+            return session.Attached.OfType<T>().FirstOrDefault(o => o.Id == id);
         }
 
         private static TInfo ToInfo(T o)
