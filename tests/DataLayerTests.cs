@@ -27,6 +27,9 @@ namespace BrariVan.Tests
                     component.PersistPublisher(session, second);
                     Assert.ThrowsAny<Exception>(() => session.SaveChanges());
                     Assert.Equal("First", db.Scalar("select Name from SL_Publisher where PublisherId = @p0", first.Id));
+                    second.Name = "Second";
+                    session.SaveChanges();
+                    Assert.Equal("Changed", db.Scalar("select Name from SL_Publisher where PublisherId = @p0", first.Id));
 
                     DBSession child = session.OpenChild();
                     dataAccess.Execute(session, "create temp table Scratch (X INT)");

@@ -7,8 +7,9 @@ namespace BrariVan.Core.DataAccess
 {
     /// <summary>
     /// A caller's session with the database and its unit of work. DAOs attach the objects they
-    /// persist and the reference data they read or create; <see cref="SaveChanges"/> writes every attached object through its DAO in one
-    /// transaction. Creating, reading, deleting and locking are immediate.
+    /// persist and the reference data they read or create; <see cref="SaveChanges"/> writes every
+    /// attached object through its DAO in one transaction. Creating, reading, deleting and locking
+    /// are immediate.
     /// </summary>
     public class DBSession : IDisposable
     {

@@ -22,7 +22,7 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
         private readonly string _table;
         private readonly string _idColumn;
 
-        /// <summary>The name and state each object was read or last written with.</summary>
+        /// <summary>The name and state each object was read with.</summary>
         private readonly ConditionalWeakTable<T, Tuple<string, bool>> _stored = new ConditionalWeakTable<T, Tuple<string, bool>>();
 
         /// <summary>Creates the DAO of the table with the given id column.</summary>
@@ -89,7 +89,7 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
             return Find(session, "where Name like @p0 order by Name", "%" + name + "%");
         }
 
-        /// <summary>Updates the object's row unless it is as it was read or last written.</summary>
+        /// <summary>Updates the object's row unless it is as it was read.</summary>
         protected override void Write(DBSession session, T o)
         {
             Tuple<string, bool> stored;
@@ -98,7 +98,6 @@ namespace BrariVan.Core.DAO.SoftwareLicensing
                 return;
             }
             Execute(session, "update " + _table + " set Name = @p0, IsActive = @p1 where " + _idColumn + " = @p2", o.Name, o.IsActive, o.Id);
-            _stored.AddOrUpdate(o, Tuple.Create(o.Name, o.IsActive));
         }
 
         private TCollection Find(DBSession session, string clause, params object[] parameters)
