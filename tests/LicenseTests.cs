@@ -60,6 +60,13 @@ namespace BrariVan.Tests
                         new object[] { readLicense.LicenseCount, readLicense.IsExpired, readLicense.ExpirationDate, readLicense.Status.Name });
                     Assert.Equal(0, read.LicenseOwned);
 
+                    // The expired 8 were not owned: renewed as 10 seats, the title owns 10.
+                    SoftwareLicense renewed = (SoftwareLicense)readLicense.Clone(true, true);
+                    renewed.LicenseCount = 10;
+                    renewed.ExpirationDate = DateTime.Today.AddDays(30);
+                    component.HandleLicenseChanged(session, read, readLicense, renewed);
+                    Assert.Equal(10, read.LicenseOwned);
+
                     readLicense.IsRetired = true;
                     Inventory.Fails(SoftwareLicensingErrorCode.CannotEditARetiredLicenseError, () => component.HandleLicenseChanged(session, read, readLicense, edited));
                 }

@@ -540,8 +540,12 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                 // Applies the change in license count to the title's owned total before any expiry
                 // adjustment. Example: editing a license from 10 to 15 seats adds 5 to
                 // LicenseOwned; the expiry step below then adds or subtracts the edited count of
-                // 15 if the expired state flips.
-                softwareTitle.LicenseOwned += (editedSoftwareLicense.LicenseCount - softwareLicenseToEdit.LicenseCount);
+                // 15 if the expired state flips. An expired license owns no seats, so its change
+                // in count adds nothing.
+                if (!softwareLicenseToEdit.IsExpired)
+                {
+                    softwareTitle.LicenseOwned += (editedSoftwareLicense.LicenseCount - softwareLicenseToEdit.LicenseCount);
+                }
 
                 // Handling synchronization of software title values with respect to inferred license
                 if (softwareLicenseToEdit.LicenseCount == 0 && softwareLicenseToEdit.Origin.Id == System.Convert.ToInt32(SoftwareLicenseOriginEnum.InferredLicense)
@@ -599,9 +603,9 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                             {
                                 // Asset is associated with software title
                                 // Update the representation
-                                assetRepresentation.AssignedLicense = softwareLicenseToEdit.Description;
+                                assetRepresentation.AssignedLicense = editedSoftwareLicense.Description;
                                 assetRepresentation.AssignedLicenseId = softwareLicenseToEdit.Id;
-                                assetRepresentation.AssignedLicenseSerialNumber = softwareLicenseToEdit.SerialNumber;
+                                assetRepresentation.AssignedLicenseSerialNumber = editedSoftwareLicense.SerialNumber;
                                 // Copies the title-install flag from the existing representation,
                                 // so the removal loop can later tell which kind of unassignment
                                 // applies.
@@ -618,9 +622,9 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                             else
                             {
                                 AssetRepresentation rep = new AssetRepresentation(editedAsset.AssetRelationship);
-                                rep.AssignedLicense = softwareLicenseToEdit.Description;
+                                rep.AssignedLicense = editedSoftwareLicense.Description;
                                 rep.AssignedLicenseId = softwareLicenseToEdit.Id;
-                                rep.AssignedLicenseSerialNumber = softwareLicenseToEdit.SerialNumber;
+                                rep.AssignedLicenseSerialNumber = editedSoftwareLicense.SerialNumber;
                                 softwareTitle.AssociatedAssets.Add(rep);
                                 softwareTitle.LicenseUsed += 1;
                                 softwareTitle.AuthorizedWithLicense += 1;
