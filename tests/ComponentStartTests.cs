@@ -52,6 +52,12 @@ namespace BrariVan.Tests
                     Assert.Equal("SoftwareLicensing", information.ComponentName);
                     Assert.Equal("LOCAL", information.InstanceType);
                 }
+                // Every later component is handed the shared singleton, still stamped as one.
+                using (SoftwareLicensingFactory.GetInstance(credentials))
+                {
+                    object impl = new SingletonInstanceCreationStrategy().GetInstance(SoftwareLicensing.ConfigurationManager.DeploymentSpec.ImplementationClass);
+                    Assert.Equal(InstanceCreationStrategyType.Singleton, impl.GetType().GetProperty("CreationStrategyType").GetValue(impl));
+                }
             }
         }
     }

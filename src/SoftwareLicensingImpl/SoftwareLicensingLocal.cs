@@ -39,6 +39,11 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
         /// </summary>
         private static IInstanceCreationStrategy CreationStrategy;
         /// <summary>
+        /// The configured type of CreationStrategy, set with it, and stamped on every
+        /// implementation that GetImplementationInstance returns.
+        /// </summary>
+        private static InstanceCreationStrategyType CreationStrategyType;
+        /// <summary>
         /// Guard for the double-checked setup in GetImplementationInstance. It is set to true only
         /// at the end of the locked block, after the strategy exists and, for a singleton, after
         /// the shared implementation has been initialised.
@@ -2492,7 +2497,8 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
         private SoftwareLicensingImpl GetImplementationInstance()
         {
             SoftwareLicensingImpl impl = null;
-            // The default value is kept unless this call performs the first-time setup below.
+            // Names the strategy to create; it is read from the settings only by the first-time
+            // setup below.
             InstanceCreationStrategyType type = InstanceCreationStrategyType.Simple;
 
             if (!IsCreationStrategyInitialized)
@@ -2504,7 +2510,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                     if (!IsCreationStrategyInitialized)
                     {
                         ImplementationClassName = SoftwareLicensing.ConfigurationManager.DeploymentSpec.ImplementationClass;
-                        type = SoftwareLicensing.ConfigurationManager.DeploymentSpec.InstanceCreationStrategy;
+                        type = CreationStrategyType = SoftwareLicensing.ConfigurationManager.DeploymentSpec.InstanceCreationStrategy;
                         BrariVan.Core.Configuration.ConfigurationSection rampComponentConfigSection =
                                 BrariVan.Core.Configuration.RampComponentConfiguration.GetComponentFrameworkConfigurationSection();
                         // The configuration parameter name is the strategy enum name plus a
@@ -2554,7 +2560,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                 }
             }
 
-            impl.CreationStrategyType = type;
+            impl.CreationStrategyType = CreationStrategyType;
 
             return impl;
         }
