@@ -70,9 +70,13 @@ namespace BrariVan.Tests
                 SecurityCredentials credentials = db.Technician("tech", true);
                 db.Sql("insert into PRIORITY (PRIORITY_ID, NAME) values (2, 'High')");
                 TemplateOn(db, "SLaM.LicenseExpired", "Tina Tech");
+                int sharedId = NewTitle(credentials, "Shared", new[] { 4 }, new DateTime?[] { DateTime.Today.AddDays(-1) });
                 int titleId = NewTitle(credentials, "Editor", new[] { 5, 3 }, new DateTime?[] { DateTime.Today.AddDays(-1), null });
                 int lockedId = NewTitle(credentials, "Locked", new[] { 2 }, new DateTime?[] { DateTime.Today.AddDays(-1) });
                 db.Sql("update SL_SoftwareTitle set LockedBy = 'other' where TitleId = @p0", lockedId);
+                // Shared's master item is the locked title's too, so Shared's counts cannot be saved.
+                db.Sql("insert into PRODUCT (PRODUCT_ID, NAME, TYPE) values (1, 'Editor box', 'Software')");
+                db.Sql("insert into SL_SoftwareTitle_Product (TitleId, product_id) values (@p0, 1), (@p1, 1)", sharedId, lockedId);
                 int licenseId = Count(db, "select LicenseId from SL_License where TitleId = @p0 and LicenseCount = 5", titleId);
                 XDocument settings = XDocument.Load(RampConfiguration.File);
                 settings.Descendants("parameter").Single(p => (string)p.Attribute("name") == "1001").SetAttributeValue("Value", "Licence No");
@@ -89,6 +93,8 @@ namespace BrariVan.Tests
                 Assert.Equal(1, Count(db, "select count(*) from SL_License where LicenseId = @p0 and IsExpired = 1 and WOforExpired = 1 and StatusId = 2", licenseId));
                 Assert.Equal(3, Count(db, "select LicenseOwned from SL_SoftwareTitle where TitleId = @p0", titleId));
                 Assert.Equal(0, Count(db, "select count(*) from SL_License where TitleId = @p0 and (IsExpired = 1 or WOforExpired = 1)", lockedId));
+                Assert.Equal(new[] { 0, 1 }, new[] { Count(db, "select count(*) from SL_License where TitleId = @p0 and IsExpired = 1", sharedId),
+                    Count(db, "select count(*) from SL_SoftwareTitle where TitleId = @p0 and LockedBy is null", sharedId) });
                 object[] incident = (object[])Assert.Single(Incidents());
                 Assert.Equal("SLaM.LicenseExpired summary", incident[0]);
                 Assert.Equal("Tina Tech", incident[1]);

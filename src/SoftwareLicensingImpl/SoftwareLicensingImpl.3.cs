@@ -335,8 +335,8 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
 
         /// <summary>
         /// Daily pass over licenses expired as of today's date. Each title is locked before its
-        /// license is handled. Licenses whose title cannot be locked are skipped for this run.
-        /// Returns how many were handled.
+        /// license is handled. Licenses whose title cannot be locked, or whose counts cannot be
+        /// updated, are skipped for this run. Returns how many were handled.
         /// </summary>
         public override int HandleLicenseExpiration(DBSession session)
         {
@@ -380,11 +380,25 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                             wis.Add(new SoftwareLicensingWorkOrderInfo(expiredLicense.Title.Id, expiredLicense.Id, info));
                             #endregion
 
-                            // Counts are updated while the title is held. The unlock result is not
-                            // checked, unlike the revoke overload.
-                            UpdateLicenseCountDueToExpiration(session, expiredLicense);
-                            SoftwareTitleDAO.Instance().Unlock(session, expiredLicense.Title);
-                            licensesProcessed++;
+                            // Counts are updated while the title is held, and the title is
+                            // unlocked even when the update fails. A license whose update fails is
+                            // logged and skipped for this run, like one whose title is held, so its
+                            // work-order info is dropped. The unlock result is not checked, unlike
+                            // the revoke overload.
+                            try
+                            {
+                                UpdateLicenseCountDueToExpiration(session, expiredLicense);
+                                licensesProcessed++;
+                            }
+                            catch (Exception e)
+                            {
+                                Log.Error(SoftwareLicensing.ServiceLoggingCategory, e);
+                                wis.RemoveAt(wis.Count - 1);
+                            }
+                            finally
+                            {
+                                SoftwareTitleDAO.Instance().Unlock(session, expiredLicense.Title);
+                            }
                         }
                     }
 
