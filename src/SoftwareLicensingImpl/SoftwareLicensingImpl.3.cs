@@ -144,9 +144,13 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
             try
             {
                 AssetRepresentationCollection ars = new AssetRepresentationCollection();
-                // FindAssetRepresentation may return nothing for an asset not on the title. That
-                // entry then goes into the collection unchanged, and the revoke reads its AssetId.
-                ars.Add(lockedSfotwareTitle.AssociatedAssets.FindAssetRepresentation(assetId));
+                // FindAssetRepresentation returns nothing for an asset not on the title. The
+                // collection then stays empty, and the revoke leaves the title unchanged.
+                AssetRepresentation assetRepresentation = lockedSfotwareTitle.AssociatedAssets.FindAssetRepresentation(assetId);
+                if (assetRepresentation != null)
+                {
+                    ars.Add(assetRepresentation);
+                }
                 this.RevokeLicense(session, lockedSfotwareTitle, ars);
             }
             finally

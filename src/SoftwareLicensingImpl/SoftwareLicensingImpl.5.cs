@@ -173,13 +173,19 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
             softwareTitle.AuthorizedCount = softwareTitle.AuthorizedWithLicense;
 
             // The child is set only when saving was requested. It is saved, detached and closed
-            // before the title is reattached to the parent session.
+            // before the title is reattached to the parent session, even when the save fails.
             if (child != null)
             {
-                child.SaveChanges();
-                child.Detach(softwareTitle);
-                child.Close();
-                session.Attach(softwareTitle);
+                try
+                {
+                    child.SaveChanges();
+                }
+                finally
+                {
+                    child.Detach(softwareTitle);
+                    child.Close();
+                    session.Attach(softwareTitle);
+                }
             }
         }
         #endregion

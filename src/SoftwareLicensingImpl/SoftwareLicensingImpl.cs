@@ -137,7 +137,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                     // the client sees both sets together.
                     string messageText = GetCommaDelimetedListOfProductIds(alreadyAssociatedProducts);
 
-                    if (messageText.Length > 1)
+                    if (alreadyAssociatedAllProducts != null)
                     {
                         messageText = messageText + GetCommaDelimetedListOfProductIds(alreadyAssociatedAllProducts);
                     }
@@ -386,7 +386,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                 // both passes when the error is thrown.
                 string messageText = GetCommaDelimetedListOfFileIds(alreadyAssociatedFiles);
 
-                if (messageText.Length > 1)
+                if (alreadyAssociatedAllFiles != null)
                 {
                     messageText = messageText + GetCommaDelimetedListOfFileIds(alreadyAssociatedAllFiles);
                 }
@@ -612,7 +612,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
 
                 string messageText = GetCommaDelimetedListOfProgramIds(alreadyAssociatedFiles);
 
-                if (messageText.Length > 1)
+                if (alreadyAssociatedAllFiles != null)
                 {
                     messageText = messageText + GetCommaDelimetedListOfProgramIds(alreadyAssociatedAllFiles);
                 }
