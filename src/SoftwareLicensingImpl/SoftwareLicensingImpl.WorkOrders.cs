@@ -10,7 +10,6 @@ using BrariVan.Framework.ErrorHandling;
 
 using BrariVan.Core.BOM;
 using BrariVan.Core.BOM.Administration;
-using BrariVan.Core.BOM.Assets;
 using BrariVan.Core.BOM.HelpDesk;
 using BrariVan.Core.BOM.Purchasing;
 using BrariVan.Core.BOM.SoftwareLicensing;
