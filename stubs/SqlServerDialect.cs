@@ -17,7 +17,6 @@ namespace BrariVan.Core.DataAccess
     /// </summary>
     internal static class SqlServerDialect
     {
-        private const int SQLITE_DBCONFIG_DQS_DML = 1013;
         private const string DateFormat = "yyyy-MM-dd HH:mm:ss.FFFFFFF";
 
         /// <summary>Opens the database file, creating it from the schema when it does not exist.</summary>
@@ -31,7 +30,7 @@ namespace BrariVan.Core.DataAccess
             SqliteConnection connection = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = databaseFile }.ToString());
             connection.Open();
             int result;
-            SQLitePCL.raw.sqlite3_db_config(connection.Handle, SQLITE_DBCONFIG_DQS_DML, 1, out result);
+            SQLitePCL.raw.sqlite3_db_config(connection.Handle, SQLitePCL.raw.SQLITE_DBCONFIG_DQS_DML, 1, out result);
             connection.CreateFunction("GetUTCDate", () => DateTime.UtcNow.ToString(DateFormat, CultureInfo.InvariantCulture));
             connection.CreateFunction("DateAdd", (string part, long number, string date) => date == null ? null :
                 DateAdd(part, number, DateTime.Parse(date, CultureInfo.InvariantCulture)).ToString(DateFormat, CultureInfo.InvariantCulture));

@@ -37,9 +37,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
 
                         try
                         {
-                            var interceptorClass = (string)null;
-
-                            interceptorClass = SoftwareLicensing.ConfigurationManager.DeploymentSpec.InterceptorClass;
+                            string interceptorClass = SoftwareLicensing.ConfigurationManager.DeploymentSpec.InterceptorClass;
 
                             // An empty or null setting leaves the reflected type null, which
                             // selects the plain SoftwareLicensingInterceptor below.

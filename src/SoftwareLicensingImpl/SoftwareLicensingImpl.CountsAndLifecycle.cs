@@ -128,7 +128,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                 if (associatedAssetsLicense.ContainsKey(aRep.AssetId))
                 {
                     aRep.AssignedLicense = associatedAssetsLicense[aRep.AssetId].Description;
-                    aRep.AssignedLicenseId = new Nullable<int>(associatedAssetsLicense[aRep.AssetId].Id);
+                    aRep.AssignedLicenseId = associatedAssetsLicense[aRep.AssetId].Id;
                     aRep.AssignedLicenseSerialNumber = associatedAssetsLicense[aRep.AssetId].SerialNumber;
                 }
                 
@@ -278,14 +278,14 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                             assetRepresentation = new AssetRepresentation(asset.AssetRelationship);
                             assetRepresentation.AssignedLicense = softwareLicenseToAssociate.Description;
 
-                            assetRepresentation.AssignedLicenseId = new Nullable<int>(softwareLicenseToAssociate.Id);
+                            assetRepresentation.AssignedLicenseId = softwareLicenseToAssociate.Id;
                             assetRepresentation.AssignedLicenseSerialNumber = softwareLicenseToAssociate.SerialNumber;
                             softwareTitle.AssociatedAssets.Add(assetRepresentation);
                         }
                         else
                         {
                             assetRepresentation.AssignedLicense = softwareLicenseToAssociate.Description;
-                            assetRepresentation.AssignedLicenseId = new Nullable<int>(softwareLicenseToAssociate.Id);
+                            assetRepresentation.AssignedLicenseId = softwareLicenseToAssociate.Id;
                             assetRepresentation.AssignedLicenseSerialNumber = softwareLicenseToAssociate.SerialNumber;
                             // An asset already listed was counted as without a license; the guard
                             // keeps the count from going below zero.

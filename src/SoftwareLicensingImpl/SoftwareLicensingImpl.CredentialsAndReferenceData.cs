@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using System.Threading;
 using BrariVan.Utility.Common;
 using BrariVan.Framework.Component;
 using BrariVan.Core.BOM;
@@ -60,14 +59,8 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
         /// <seealso cref="BrariVan.Business.SoftwareLicensing.SoftwareLicensing.SetClientCredentialsInContext(SecurityCredentials)"/>
         internal void SetClientCredentialsInContext(SecurityCredentials credentials)
         {
-            bool locked = false;
-            object syncRoot = ContextMapLock;
-            try
+            lock (ContextMapLock)
             {
-                // Monitor.Enter with the ref flag sets locked to true only once the lock is really
-                // held, so the finally block never calls Monitor.Exit on a lock this thread did
-                // not take, even if an exception lands between Enter and the try body.
-                Monitor.Enter(syncRoot, ref locked);
                 // The thread id is read inside the lock, but it belongs to the calling thread and
                 // does not change while the lock is held.
                 int threadId = SystemUtility.CurrentThreadId;
@@ -81,12 +74,6 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                 //add the credentials to the map.
                 ThreadingContextMap[threadId] = credentials;
             }
-            finally
-            {
-                // Exit only if Enter succeeded. Calling Exit on an unheld lock would throw
-                // SynchronizationLockException and hide the original exception.
-                if (locked) Monitor.Exit(syncRoot);
-            }
         }
 
         /// <summary>
@@ -95,11 +82,8 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
         /// </summary>
         internal void RemoveClientCredentialsFromContext()
         {
-            bool locked = false;
-            object syncRoot = ContextMapLock;
-            try
+            lock (ContextMapLock)
             {
-                Monitor.Enter(syncRoot, ref locked);
                 int threadId = SystemUtility.CurrentThreadId;
 
                 //check if the context map contains the credentials and then remove it.
@@ -109,10 +93,6 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                     // never touched here.
                     ThreadingContextMap.Remove(threadId);
                 }
-            }
-            finally
-            {
-                if (locked) Monitor.Exit(syncRoot);
             }
         }
 
@@ -159,11 +139,8 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
         {
             SecurityCredentials credentials;
             int threadId;
-            bool locked = false;
-            object syncRoot = ContextMapLock;
-            try
+            lock (ContextMapLock)
             {
-                Monitor.Enter(syncRoot, ref locked);
                 threadId = SystemUtility.CurrentThreadId;
 
                 // A missing entry is an error, not a null result. Callers never get null back for
@@ -174,14 +151,10 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                 }
                 else
                 {
-                    // Thrown inside the try, so the finally block still releases the lock before
-                    // the exception leaves the method.
+                    // Thrown inside the lock, which is still released before the exception leaves
+                    // the method.
                     throw new CredentialsNotInContextException(CredentialsErrorCode.NoCredentialsInContext);
                 }
-            }
-            finally
-            {
-                if (locked) Monitor.Exit(syncRoot);
             }
             // Returned after the lock is released. The lock only guards the map lookup, not the
             // use of the returned credentials.

@@ -74,7 +74,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
 				catch (Exception exception)
 				{
 					Log.Error(ServiceLoggingCategory, exception);
-					throw new SoftwareLicensingException(exception, (ErrorCode) SoftwareLicensingErrorCode.GenerateLicenseRetiredWorkOrderError);
+					throw new SoftwareLicensingException(exception, SoftwareLicensingErrorCode.GenerateLicenseRetiredWorkOrderError);
 				}
 				finally
 				{
@@ -126,7 +126,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                 catch (Exception exception)
                 {
                     Log.Error(ServiceLoggingCategory, exception);
-                    throw new SoftwareLicensingException(exception, (ErrorCode)SoftwareLicensingErrorCode.GenerateLicenseDeletedWorkOrderError);
+                    throw new SoftwareLicensingException(exception, SoftwareLicensingErrorCode.GenerateLicenseDeletedWorkOrderError);
                 }
                 finally
                 {
@@ -452,11 +452,11 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
             // Validation 
             // License Id should be available, because title should've saved when a license is addes
             if (softwareLicenseToUpgrade.Id <= 0)
-                throw new SoftwareLicensingException((ErrorCode)SoftwareLicensingErrorCode.SoftwareTitleNotSaveError);
+                throw new SoftwareLicensingException(SoftwareLicensingErrorCode.SoftwareTitleNotSaveError);
 
             // Can't upgrade or renew a retired software license
             if (softwareLicenseToUpgrade.IsRetired)
-                throw new SoftwareLicensingException((ErrorCode)SoftwareLicensingErrorCode.CannotEditARetiredLicenseError, softwareLicenseToUpgrade.Description);
+                throw new SoftwareLicensingException(SoftwareLicensingErrorCode.CannotEditARetiredLicenseError, softwareLicenseToUpgrade.Description);
 
             //existing
             softwareLicenseToUpgrade.LastModifiedDate = DateTime.Today;

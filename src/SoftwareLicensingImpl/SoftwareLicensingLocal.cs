@@ -2481,9 +2481,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
             // the interceptor.
             ISoftwareLicensingSecureDelegator secureDelegator = new SoftwareLicensingSecure(implObj);
 
-            // The helper's result is cast, so an interceptor of the wrong type fails here with
-            // InvalidCastException.
-            _interceptor = (SoftwareLicensingInterceptor)InterceptorHelper.GetInterceptorInstance();
+            _interceptor = InterceptorHelper.GetInterceptorInstance();
             _interceptor.OnInit(this._credentials);
             _interceptor.SecureDelegator = secureDelegator;
         }
