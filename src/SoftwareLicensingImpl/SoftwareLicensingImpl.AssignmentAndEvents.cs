@@ -133,33 +133,33 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
         /// </summary>
         public override void RevokeLicense(DBSession session, int softwareTitleId, int assetId)
         {
-            SoftwareTitle lockedSfotwareTitle = this.GetSoftwareTitle(session, softwareTitleId, true);
+            SoftwareTitle lockedSoftwareTitle = this.GetSoftwareTitle(session, softwareTitleId, true);
             // Another user holds the lock. The title is not modified, and the error reports who
             // holds it.
-            if (!lockedSfotwareTitle.WasLocked)
+            if (!lockedSoftwareTitle.WasLocked)
             {
-                throw new SoftwareLicensingException(DataAccessErrorCode.EntityLockError, SoftwareTitle, lockedSfotwareTitle.Id, lockedSfotwareTitle.LockedBy);
+                throw new SoftwareLicensingException(DataAccessErrorCode.EntityLockError, SoftwareTitle, lockedSoftwareTitle.Id, lockedSoftwareTitle.LockedBy);
             }
 
             try
             {
-                AssetRepresentationCollection ars = new AssetRepresentationCollection();
+                AssetRepresentationCollection assetRepresentations = new AssetRepresentationCollection();
                 // FindAssetRepresentation returns nothing for an asset not on the title. The
                 // collection then stays empty, and the revoke leaves the title unchanged.
-                AssetRepresentation assetRepresentation = lockedSfotwareTitle.AssociatedAssets.FindAssetRepresentation(assetId);
+                AssetRepresentation assetRepresentation = lockedSoftwareTitle.AssociatedAssets.FindAssetRepresentation(assetId);
                 if (assetRepresentation != null)
                 {
-                    ars.Add(assetRepresentation);
+                    assetRepresentations.Add(assetRepresentation);
                 }
-                this.RevokeLicense(session, lockedSfotwareTitle, ars);
+                this.RevokeLicense(session, lockedSoftwareTitle, assetRepresentations);
             }
             finally
             {
                 // Runs on both success and failure. If unlocking fails, the exception thrown here
                 // replaces any exception raised by the revoke.
-                if (!SoftwareTitleDAO.Instance().Unlock(session, lockedSfotwareTitle))
+                if (!SoftwareTitleDAO.Instance().Unlock(session, lockedSoftwareTitle))
                 {
-                    throw new SoftwareLicensingException(DataAccessErrorCode.EntityUnlockError, SoftwareTitle, lockedSfotwareTitle.Id);
+                    throw new SoftwareLicensingException(DataAccessErrorCode.EntityUnlockError, SoftwareTitle, lockedSoftwareTitle.Id);
                 }
             }
         }

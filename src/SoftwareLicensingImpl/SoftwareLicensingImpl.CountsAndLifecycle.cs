@@ -477,15 +477,15 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
 
         private IdCollection GetListOfProductIdsAssociatedWithThisTitle(SoftwareTitle softwareTitle)
         {
-            IdCollection programIds = new IdCollection();
+            IdCollection productIds = new IdCollection();
             foreach (ProductReceiveRule pr in softwareTitle.ProductReceiveRules)
             {
                 if (pr.ProductRelationship != null)
                 {
-                    programIds.Add(pr.ProductRelationship.Id);
+                    productIds.Add(pr.ProductRelationship.Id);
                 }
             }
-            return programIds;
+            return productIds;
         }
 
         /// <summary>

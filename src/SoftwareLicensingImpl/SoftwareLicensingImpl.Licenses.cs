@@ -90,11 +90,11 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
 
             try
             {
-                ProductReceiveRuleCollection pRR = ProductReceiveRuleDAO.Instance().FindProductReceiveRuleFromProductId(session, masterItemId);
+                ProductReceiveRuleCollection productReceiveRules = ProductReceiveRuleDAO.Instance().FindProductReceiveRuleFromProductId(session, masterItemId);
 
                 // Produces one title per matching rule. If several rules point at the same title,
                 // that title appears more than once in the result.
-                foreach (ProductReceiveRule rule in pRR)
+                foreach (ProductReceiveRule rule in productReceiveRules)
                 {
                     // Each title is loaded one by one, with a separate call per rule.
                     SoftwareTitle title = GetSoftwareTitle(session, rule.SoftwareTitleId, false);
@@ -208,7 +208,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
             // that parameter rather than softwareTitleIds.
             ValueUtility.AssertNotNullObject("assetIds", softwareTitleIds);
 
-            IdCollection resultAssetIks = new IdCollection();
+            IdCollection resultAssetIds = new IdCollection();
 
             // As in the reverse lookup, an empty input or an empty license list short-circuits to
             // an empty collection.
@@ -220,11 +220,11 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                 // find asset ids
                 if (licenseIds.Count > 0)
                 {
-                    resultAssetIks = AssociatedAssetDAO.Instance().FindAssetIdsAssociatedWithLicenseIds(session, licenseIds);
+                    resultAssetIds = AssociatedAssetDAO.Instance().FindAssetIdsAssociatedWithLicenseIds(session, licenseIds);
                 }
             }
 
-            return resultAssetIks;
+            return resultAssetIds;
         }
 
         /// <summary>
@@ -331,8 +331,8 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
             {
                 try
                 {
-                    System.Collections.Generic.ICollection<string> filepahts = FileStoragePath.GetFileStoragePaths(licenseIds);
-                    repository.Delete("SoftwareLicenseRepository", filepahts);
+                    System.Collections.Generic.ICollection<string> filePaths = FileStoragePath.GetFileStoragePaths(licenseIds);
+                    repository.Delete("SoftwareLicenseRepository", filePaths);
                 }
                 catch (Exception e)
                 {

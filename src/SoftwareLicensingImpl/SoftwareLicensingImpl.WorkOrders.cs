@@ -57,9 +57,9 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
 					{
 						SoftwareLicensingWorkOrderInfoList infoList = new SoftwareLicensingWorkOrderInfoList();
 
-						ILocalizer local            = Localization.GetDefaultLocalizer();
-						string LicenseIdLabel       = local.GetLabelLocalized(LicenseIdMetaDataId, "License Id");
-						string LicenseDescriptionLabel = local.GetLabelLocalized(LicenseDescriptionMetaDataId, "License Description");
+						ILocalizer localizer        = Localization.GetDefaultLocalizer();
+						string LicenseIdLabel       = localizer.GetLabelLocalized(LicenseIdMetaDataId, "License Id");
+						string LicenseDescriptionLabel = localizer.GetLabelLocalized(LicenseDescriptionMetaDataId, "License Description");
 
 						String eventInfo = String.Format(licenseEventInfo, LicenseIdLabel, license.Id, LicenseDescriptionLabel, license.Description);
 
@@ -110,9 +110,9 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                     {
                         SoftwareLicensingWorkOrderInfoList infoList = new SoftwareLicensingWorkOrderInfoList();
 
-                        ILocalizer local            = Localization.GetDefaultLocalizer();
-                        string LicenseIdLabel       = local.GetLabelLocalized(LicenseIdMetaDataId, "License Id");
-                        string LicenseDescriptionLabel = local.GetLabelLocalized(LicenseDescriptionMetaDataId, "License Description");
+                        ILocalizer localizer        = Localization.GetDefaultLocalizer();
+                        string LicenseIdLabel       = localizer.GetLabelLocalized(LicenseIdMetaDataId, "License Id");
+                        string LicenseDescriptionLabel = localizer.GetLabelLocalized(LicenseDescriptionMetaDataId, "License Description");
 
                         String eventInfo = String.Format(licenseEventInfo, LicenseIdLabel, license.Id, LicenseDescriptionLabel, license.Description);
 
@@ -208,7 +208,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                 IdCollection successWOIds = new IdCollection();
                 LocalizedMetadata data = default(LocalizedMetadata);
 
-                foreach (SoftwareLicensingWorkOrderInfo invalidInfo in infoList)
+                foreach (SoftwareLicensingWorkOrderInfo workOrderInfo in infoList)
                 {
                     // IssueDescriptionWorkOrderNote and Incident per each infoList, because Id is from Title or License
                     WorkOrder workOrder                   = new Incident();
@@ -216,7 +216,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
 		     
 		            StringBuilder actionDescriptionText = new StringBuilder();
 
-                    actionDescriptionText.AppendLine(invalidInfo.EventInfo);
+                    actionDescriptionText.AppendLine(workOrderInfo.EventInfo);
                     actionDescriptionText.AppendLine(workOrderTemplate.Description);
       		 
                     note.Text                             = actionDescriptionText.ToString();
@@ -256,7 +256,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                     workOrder.NotifyIdChanged();
 
                     // Batch DB update for WorkOrder Generated Flag
-                    successWOIds.Add((invalidInfo.LicenseId != -1) ? invalidInfo.LicenseId : invalidInfo.TitleId);
+                    successWOIds.Add((workOrderInfo.LicenseId != -1) ? workOrderInfo.LicenseId : workOrderInfo.TitleId);
                 }
 
                 // Runs only after every work order in the loop has persisted. An exception part
@@ -550,13 +550,13 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                     foreach (AssociatedAsset asset in assetsToReassociate)
                     {
                         // Create new ones for newLicense
-                        AssociatedAsset newAsset1 = (AssociatedAsset)asset.Clone(true, true);
-                        newLicense.AssociatedAssets.Add(newAsset1);
+                        AssociatedAsset licensedAsset = (AssociatedAsset)asset.Clone(true, true);
+                        newLicense.AssociatedAssets.Add(licensedAsset);
 
                         // Create unlicensed ones for licenseToRetain
-                        AssociatedAsset newAsset2 = (AssociatedAsset)asset.Clone(true, true);
-                        newAsset2.IsLicensed = false;
-                        licenseToRetain.AssociatedAssets.Add(newAsset2);
+                        AssociatedAsset unlicensedAsset = (AssociatedAsset)asset.Clone(true, true);
+                        unlicensedAsset.IsLicensed = false;
+                        licenseToRetain.AssociatedAssets.Add(unlicensedAsset);
 
                         // Clear out from old license's associatedAssets collection (license count is different)
 

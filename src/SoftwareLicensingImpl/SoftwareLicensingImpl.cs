@@ -587,46 +587,46 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
             try
             {
                 // - Filter whats being sent down through above and remove whats already associates
-                AssociatedProgramCollection alreadyAssociatedFiles = lockedSoftwareTitle.InstallationVerification.AssociatedPrograms.FindBasedOnProgramIds(programIds);
+                AssociatedProgramCollection alreadyAssociatedPrograms = lockedSoftwareTitle.InstallationVerification.AssociatedPrograms.FindBasedOnProgramIds(programIds);
 
                 // - Check if the program is already associated and alert the client
-                if (alreadyAssociatedFiles != null && alreadyAssociatedFiles.Count == programIds.Count)
+                if (alreadyAssociatedPrograms != null && alreadyAssociatedPrograms.Count == programIds.Count)
                 {
                     throw new SoftwareLicensingException(
                         SoftwareLicensingErrorCode.ProgramsAlreadyAssociatedWithSoftwareTitle,
-                        GetCommaDelimetedListOfProgramIds(alreadyAssociatedFiles)
+                        GetCommaDelimetedListOfProgramIds(alreadyAssociatedPrograms)
                         );
                 }
 
                 // - Remove the programs that are already associated 
-                if (alreadyAssociatedFiles != null && alreadyAssociatedFiles.Count > 0)
+                if (alreadyAssociatedPrograms != null && alreadyAssociatedPrograms.Count > 0)
                 {
-                    foreach (AssociatedProgram associatedProgram in alreadyAssociatedFiles)
+                    foreach (AssociatedProgram associatedProgram in alreadyAssociatedPrograms)
                     {
                         programIds.Remove(associatedProgram.ProgramRelationship.Id);
                     }
                 }
 
                 // - Filter whats being sent down through above and remove whats already associates
-                AssociatedProgramCollection alreadyAssociatedAllFiles = AssociatedProgramDAO.Instance().FindProgramsFromIdsThatAreAlreadyAssociated(session, programIds);
+                AssociatedProgramCollection alreadyAssociatedAllPrograms = AssociatedProgramDAO.Instance().FindProgramsFromIdsThatAreAlreadyAssociated(session, programIds);
 
-                string messageText = GetCommaDelimetedListOfProgramIds(alreadyAssociatedFiles);
+                string messageText = GetCommaDelimetedListOfProgramIds(alreadyAssociatedPrograms);
 
-                if (alreadyAssociatedAllFiles != null)
+                if (alreadyAssociatedAllPrograms != null)
                 {
-                    messageText = messageText + GetCommaDelimetedListOfProgramIds(alreadyAssociatedAllFiles);
+                    messageText = messageText + GetCommaDelimetedListOfProgramIds(alreadyAssociatedAllPrograms);
                 }
 
                 // - Check if the program is already associated and alert the client
-                if (alreadyAssociatedAllFiles != null && alreadyAssociatedAllFiles.Count == programIds.Count)
+                if (alreadyAssociatedAllPrograms != null && alreadyAssociatedAllPrograms.Count == programIds.Count)
                 {
                     throw new SoftwareLicensingException(SoftwareLicensingErrorCode.ProgramsAlreadyAssociatedWithSoftwareTitle, messageText);
                 }
 
                 // - Remove the programs that are already associated 
-                if (alreadyAssociatedAllFiles != null && alreadyAssociatedAllFiles.Count > 0)
+                if (alreadyAssociatedAllPrograms != null && alreadyAssociatedAllPrograms.Count > 0)
                 {
-                    foreach (AssociatedProgram associatedProgram in alreadyAssociatedAllFiles)
+                    foreach (AssociatedProgram associatedProgram in alreadyAssociatedAllPrograms)
                     {
                         programIds.Remove(associatedProgram.ProgramRelationship.Id);
                     }

@@ -80,7 +80,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
         public override void ExecuteMonitorCycleCore()
         {
             // Keep track of the total count of titles and licenses processed
-            int actiableItemsCount = 0;
+            int actionableItemsCount = 0;
 
             // The session is opened outside the try so the finally can close it; dbSession is then
             // reassigned to the connected session that the using disposes.
@@ -98,7 +98,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                         {
                             // A handler that throws adds nothing to the count, so the logged total
                             // covers only handlers that completed.
-                            actiableItemsCount += licenseService.HandleLicenseExpiration(dbSession);
+                            actionableItemsCount += licenseService.HandleLicenseExpiration(dbSession);
                         }
                         catch (Exception ex)
                         {
@@ -108,7 +108,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
 
                         try
                         {
-                            actiableItemsCount += licenseService.HandleLicensePendingExpiration(dbSession);
+                            actionableItemsCount += licenseService.HandleLicensePendingExpiration(dbSession);
                         }
                         catch (Exception ex)
                         {
@@ -118,7 +118,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
 
                         try
                         {
-                            actiableItemsCount += licenseService.HandleTitleOverUsed(dbSession);
+                            actionableItemsCount += licenseService.HandleTitleOverUsed(dbSession);
                         }
                         catch (Exception ex)
                         {
@@ -128,7 +128,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
 
                         try
                         {
-                            actiableItemsCount += licenseService.HandleTitleApproachingCriticalUsageLevel(dbSession);
+                            actionableItemsCount += licenseService.HandleTitleApproachingCriticalUsageLevel(dbSession);
                         }
                         catch (Exception ex)
                         {
@@ -142,7 +142,7 @@ namespace BrariVan.Business.SoftwareLicensing.SoftwareLicensingImpl
                     dbSession.SaveChanges();
 
                     Logging.Log.Info(ServiceLoggingCategory, "Completed processing {0} software licenses and titles",
-                        actiableItemsCount);
+                        actionableItemsCount);
                 }
             }
             finally
